@@ -222,7 +222,9 @@ namespace EYE_AM
 
         private void Form2_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Application.Exit();
+            // Mono's Application.Exit raises FormClosing again where .NET's ignores a nested call.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
 
         private void Form2_Load(object sender, EventArgs e)
@@ -288,41 +290,51 @@ namespace EYE_AM
                 ProgressBar1.Maximum = 100;
                 ListBox1.Items.Clear();
                 detected = Conversions.ToString(0);
-                try
-                {
-                    string[] files = Directory.GetFiles(FolderBrowserDialog1.SelectedPath);
-                    foreach (var text2 in files)
-                    {
-                        var fileInfo2 = new FileInfo(text2);
-                        string text3 = fileInfo2.Length.ToString();
-                        if (Conversions.ToDouble(text3) < 2.62144E+07)
-                        {
-                            ListBox1.Items.Add(text2);
-                        }
-                    }
-
-                    string[] directories = Directory.GetDirectories(FolderBrowserDialog1.SelectedPath);
-                    foreach (var text4 in directories)
-                    {
-                        string[] subFiles = Directory.GetFiles(text4);
-                        foreach (var text5 in subFiles)
-                        {
-                            var fileInfo3 = new FileInfo(text5);
-                            string text6 = fileInfo3.Length.ToString();
-                            if (Conversions.ToDouble(text6) < 2.62144E+07)
-                            {
-                                ListBox1.Items.Add(text5);
-                            }
-                        }
-                    }
-                }
-                catch (Exception ex3)
-                {
-                    ProjectData.SetProjectError(ex3);
-                    ProjectData.ClearProjectError();
-                }
-
+                addfolder(FolderBrowserDialog1.SelectedPath);
                 Timer1.Start();
+            }
+        }
+
+        private void getappdata()
+        {
+            addfolder(appData);
+        }
+
+        // Adds the folder's files and those of its direct subfolders to the scan.
+        private void addfolder(string folder)
+        {
+            try
+            {
+                string[] files = Directory.GetFiles(folder);
+                foreach (var text2 in files)
+                {
+                    var fileInfo2 = new FileInfo(text2);
+                    string text3 = fileInfo2.Length.ToString();
+                    if (Conversions.ToDouble(text3) < 2.62144E+07)
+                    {
+                        ListBox1.Items.Add(text2);
+                    }
+                }
+
+                string[] directories = Directory.GetDirectories(folder);
+                foreach (var text4 in directories)
+                {
+                    string[] subFiles = Directory.GetFiles(text4);
+                    foreach (var text5 in subFiles)
+                    {
+                        var fileInfo3 = new FileInfo(text5);
+                        string text6 = fileInfo3.Length.ToString();
+                        if (Conversions.ToDouble(text6) < 2.62144E+07)
+                        {
+                            ListBox1.Items.Add(text5);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                ProjectData.ClearProjectError();
             }
         }
 
