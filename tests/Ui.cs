@@ -31,6 +31,7 @@ namespace Tests
             {
                 if (form.GetType().Name == "MessageBoxForm")
                 {
+                    // Mono's message box keeps its text in a private field.
                     Answered.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                     form.Close();
                 }
