@@ -2,6 +2,7 @@ using EYE_AM;
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Xunit;
@@ -43,6 +44,15 @@ namespace Tests
             }
             return path;
         }
+
+        [DllImport("libc")]
+        private static extern int creat(byte[] path, int mode);
+
+        [DllImport("libc")]
+        private static extern int close(int fd);
+
+        [DllImport("libc")]
+        private static extern int unlink(byte[] path);
 
         private Form2 CustomScan(string folder)
         {
@@ -89,10 +99,14 @@ namespace Tests
             string planted = Plant("folder/sub/planted.bin");
             Plant("folder/sub/deeper/planted.bin");
             File("folder/clean.txt", "clean");
+            // A Latin-1 file name, which Mono lists but cannot open: the rest of the folder is still scanned.
+            byte[] latin1 = System.Text.Encoding.UTF8.GetBytes(Path.Combine(work, "folder", "caf")).Concat(new byte[] { 0xE9, 0 }).ToArray();
+            close(creat(latin1, 420));
             Form2 form2 = CustomScan(Path.Combine(work, "folder"));
             Done();
             Assert.Equal(planted, Assert.Single(form2.ListView1.Items.Cast<ListViewItem>()).Text);
             Assert.Equal("Scanned files: 2", form2.Label3.Text);
+            unlink(latin1);
         }
 
         [Fact]
@@ -107,18 +121,27 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelStopsTheScanAndResetsIt()
+        public void CancelStopsTheScanAndResetsItAndScanStartsItAgain()
         {
+            // The folder's own files come before its subfolders', so the planted file is scanned first.
+            string planted = Plant("folder/planted.bin");
             for (int i = 0; i < 30; i++)
-                File("folder/file" + i, "file " + i);
+                File("folder/sub/file" + i, "file " + i);
             Form2 form2 = CustomScan(Path.Combine(work, "folder"));
-            Ui.Until(() => form2.ProgressBar1.Value > 0);
+            Ui.Until(() => form2.ListView1.Items.Count > 0);
             form2.Button1.PerformClick();
             Ui.Pump(300);
             Assert.Equal(new[] { "Scanned files: 0", "Detected malware: 0", "Scan" }, new[] { form2.Label3.Text, form2.Label4.Text, form2.Button1.Text });
             Assert.Equal(0, form2.ProgressBar1.Value);
             Assert.Empty(form2.ListBox1.Items);
+            Assert.Empty(form2.ListView1.Items);
             Assert.DoesNotContain("Done!", ui.Answered);
+
+            form2.Button1.PerformClick();
+            Assert.Equal("Cancel", form2.Button1.Text);
+            Done();
+            Assert.Equal(planted, Assert.Single(form2.ListView1.Items.Cast<ListViewItem>()).Text);
+            Assert.Equal("Scanned files: 31", form2.Label3.Text);
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using BrataNor;
 using System;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using Xunit;
 
@@ -19,8 +18,6 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(served, "apps", "update"));
             int port = Stubs.UpdateServer.Start(0, served);
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-            // Form2 never closes its responses, and each holds one of the two connections allowed by default.
-            ServicePointManager.DefaultConnectionLimit = 10;
         }
 
         public UpdaterTests()
@@ -64,6 +61,18 @@ namespace Tests
             Serve(programVersion);
             form.CheckForUpdates();
             Assert.Equal("No updates found!", form.Button2.Text);
+        }
+
+        [Fact]
+        public void CheckSaysSoWhenTheServerFails()
+        {
+            File.Delete(Path.Combine(served, "apps", "update", "version.txt"));
+            CheckForUpdates();
+            Assert.Equal("Update check failed!", form.Button2.Text);
+
+            form.Button2.Text = "";
+            form.CheckForUpdates();
+            Assert.Equal("Update check failed!", form.Button2.Text);
         }
 
         [Fact]

@@ -260,9 +260,19 @@ namespace BrataNor
 					string s;
 					string Str1;
 					HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create("http://updates.example/apps/update/version.txt");
-					HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-					StreamReader sr = new StreamReader(resp.GetResponseStream());
-					Str1 = sr.ReadToEnd();
+					try {
+						HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+						StreamReader sr = new StreamReader(resp.GetResponseStream());
+						Str1 = sr.ReadToEnd();
+						resp.Close();
+					}
+					catch (Exception ex) {
+						ProjectData.SetProjectError(ex);
+						Button2.Text = "Update check failed!";
+						Label2.Text = "You may now close this window";
+						ProjectData.ClearProjectError();
+						return;
+					}
 					s = Application.ProductVersion;
 					if (Str1.Contains(s)) {
 						Button2.Text = "No updates found!";
@@ -270,7 +280,7 @@ namespace BrataNor
 					}
 					else {
 						Button2.Text = "Downloading update!";
-						WebBrowser1.Navigate("http://updates.example/apps/update/ZENVIVIA%20Intel-Secure%20%28DRANETRO%20PR-Guard%29%202015.exe");
+						WebBrowser1.Navigate("https://updates.example/apps/update/ZENVIVIA%20Intel-Secure%20%28DRANETRO%20PR-Guard%29%202015.exe");
 						Label2.Text = "You may now close this window";
 						Interaction.MsgBox("After downloading the update close DRANETRO Guard and copy the new file to c:\\ZENVIVIA folder and overwrite the old one and then restart the program!");
 					}
@@ -283,9 +293,19 @@ namespace BrataNor
 				string s;
 				string Str1;
 				HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create("http://updates.example/apps/update/version.txt");
-				HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-				StreamReader sr = new StreamReader(resp.GetResponseStream());
-				Str1 = sr.ReadToEnd();
+				try {
+					HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+					StreamReader sr = new StreamReader(resp.GetResponseStream());
+					Str1 = sr.ReadToEnd();
+					resp.Close();
+				}
+				catch (Exception ex) {
+					ProjectData.SetProjectError(ex);
+					Button2.Text = "Update check failed!";
+					Label2.Text = "You may now close this window";
+					ProjectData.ClearProjectError();
+					return;
+				}
 				s = Application.ProductVersion;
 				if (Str1.Contains(s)) {
 					Button2.Text = "No updates found!";
@@ -293,7 +313,7 @@ namespace BrataNor
 				}
 				else {
 					Button2.Text = "Downloading update!";
-					WebBrowser1.Navigate("http://updates.example/apps/update/ZENVIVIA%20Intel-Secure%20%28DRANETRO%20PR-Guard%29%202015.exe");
+					WebBrowser1.Navigate("https://updates.example/apps/update/ZENVIVIA%20Intel-Secure%20%28DRANETRO%20PR-Guard%29%202015.exe");
 					Label2.Text = "You may now close this window";
 				}
 			}

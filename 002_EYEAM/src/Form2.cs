@@ -30,7 +30,14 @@ namespace EYE_AM
                     ProgressBar1.Value = 0;
                     ProgressBar1.Maximum = 100;
                     ListBox1.Items.Clear();
+                    ListView1.Items.Clear();
                     detected = Conversions.ToString(0);
+                    return;
+                }
+                if (Operators.CompareString(Button1.Text, "Scan", TextCompare: false) == 0)
+                {
+                    Button1.Text = "Cancel";
+                    start();
                     return;
                 }
                 if (Operators.CompareString(Button1.Text, "Close", TextCompare: false) == 0)
@@ -63,6 +70,10 @@ namespace EYE_AM
                                     {
                                         ProjectData.SetProjectError(processError);
                                         ProjectData.ClearProjectError();
+                                    }
+                                    finally
+                                    {
+                                        array[num2].Dispose();
                                     }
                                 }
                             }
@@ -149,6 +160,7 @@ namespace EYE_AM
                             sHA256CryptoServiceProvider.ComputeHash(fileStream);
                         }
                         var hash = sHA256CryptoServiceProvider.Hash;
+                        sHA256CryptoServiceProvider.Dispose();
                         var stringBuilder = new StringBuilder();
                         byte[] array = hash;
                         for (var i = 0; i < array.Length; i++)
@@ -267,6 +279,10 @@ namespace EYE_AM
                             ProjectData.SetProjectError(processError);
                             ProjectData.ClearProjectError();
                         }
+                        finally
+                        {
+                            processes[num].Dispose();
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -308,26 +324,50 @@ namespace EYE_AM
                 string[] files = Directory.GetFiles(folder);
                 foreach (var text2 in files)
                 {
-                    var fileInfo2 = new FileInfo(text2);
-                    string text3 = fileInfo2.Length.ToString();
-                    if (Conversions.ToDouble(text3) < 2.62144E+07)
+                    try
                     {
-                        ListBox1.Items.Add(text2);
+                        var fileInfo2 = new FileInfo(text2);
+                        string text3 = fileInfo2.Length.ToString();
+                        if (Conversions.ToDouble(text3) < 2.62144E+07)
+                        {
+                            ListBox1.Items.Add(text2);
+                        }
+                    }
+                    catch (Exception ex1)
+                    {
+                        ProjectData.SetProjectError(ex1);
+                        ProjectData.ClearProjectError();
                     }
                 }
 
                 string[] directories = Directory.GetDirectories(folder);
                 foreach (var text4 in directories)
                 {
-                    string[] subFiles = Directory.GetFiles(text4);
-                    foreach (var text5 in subFiles)
+                    try
                     {
-                        var fileInfo3 = new FileInfo(text5);
-                        string text6 = fileInfo3.Length.ToString();
-                        if (Conversions.ToDouble(text6) < 2.62144E+07)
+                        string[] subFiles = Directory.GetFiles(text4);
+                        foreach (var text5 in subFiles)
                         {
-                            ListBox1.Items.Add(text5);
+                            try
+                            {
+                                var fileInfo3 = new FileInfo(text5);
+                                string text6 = fileInfo3.Length.ToString();
+                                if (Conversions.ToDouble(text6) < 2.62144E+07)
+                                {
+                                    ListBox1.Items.Add(text5);
+                                }
+                            }
+                            catch (Exception ex2)
+                            {
+                                ProjectData.SetProjectError(ex2);
+                                ProjectData.ClearProjectError();
+                            }
                         }
+                    }
+                    catch (Exception ex4)
+                    {
+                        ProjectData.SetProjectError(ex4);
+                        ProjectData.ClearProjectError();
                     }
                 }
             }
