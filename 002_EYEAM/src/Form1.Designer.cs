@@ -49,10 +49,10 @@ namespace EYE_AM
             // 
             // Button1
             // 
-            Button1.BackColor = Color.FromArgb(Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)));
+            Button1.BackColor = Color.FromArgb(70, 70, 70);
             Button1.FlatAppearance.BorderSize = 0;
             Button1.FlatStyle = FlatStyle.Popup;
-            Button1.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Button1.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Button1.ForeColor = Color.White;
             Button1.Location = new Point(12, 12);
             Button1.Name = "Button1";
@@ -63,10 +63,10 @@ namespace EYE_AM
             // 
             // Button2
             // 
-            Button2.BackColor = Color.FromArgb(Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)));
+            Button2.BackColor = Color.FromArgb(70, 70, 70);
             Button2.FlatAppearance.BorderSize = 0;
             Button2.FlatStyle = FlatStyle.Popup;
-            Button2.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Button2.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Button2.ForeColor = Color.White;
             Button2.Location = new Point(12, 68);
             Button2.Name = "Button2";
@@ -79,11 +79,11 @@ namespace EYE_AM
             // 
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
-            BackColor = Color.FromArgb(Conversions.ToInteger(Conversions.ToByte(50)), Conversions.ToInteger(Conversions.ToByte(50)), Conversions.ToInteger(Conversions.ToByte(50)));
+            BackColor = Color.FromArgb(50, 50, 50);
             ClientSize = new Size(284, 130);
             Controls.Add(Button2);
             Controls.Add(Button1);
-            Font = new Font("Candara", 8.25f, FontStyle.Regular, GraphicsUnit.Point, Conversions.ToByte(0));
+            Font = new Font("Candara", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             FormBorderStyle = FormBorderStyle.Fixed3D;
             MaximizeBox = false;
             Name = "Form1";

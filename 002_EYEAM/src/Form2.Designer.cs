@@ -104,7 +104,7 @@ namespace EYE_AM
             // Label4
             // 
             Label4.AutoSize = true;
-            Label4.Font = new Font("Candara", 14.25f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Label4.Font = new Font("Candara", 14.25f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Label4.ForeColor = Color.White;
             Label4.Location = new Point(264, 239);
             Label4.Name = "Label4";
@@ -115,7 +115,7 @@ namespace EYE_AM
             // Label3
             // 
             Label3.AutoSize = true;
-            Label3.Font = new Font("Candara", 14.25f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Label3.Font = new Font("Candara", 14.25f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Label3.ForeColor = Color.White;
             Label3.Location = new Point(12, 239);
             Label3.Name = "Label3";
@@ -132,11 +132,11 @@ namespace EYE_AM
             // 
             // Button1
             // 
-            Button1.BackColor = Color.FromArgb(Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)), Conversions.ToInteger(Conversions.ToByte(70)));
+            Button1.BackColor = Color.FromArgb(70, 70, 70);
             Button1.FlatAppearance.BorderColor = Color.White;
             Button1.FlatAppearance.BorderSize = 0;
             Button1.FlatStyle = FlatStyle.Popup;
-            Button1.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Button1.Font = new Font("Candara", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Button1.ForeColor = Color.White;
             Button1.Location = new Point(476, 242);
             Button1.Name = "Button1";
@@ -182,7 +182,7 @@ namespace EYE_AM
             ListView1.BorderStyle = BorderStyle.None;
             ListView1.CheckBoxes = true;
             ListView1.Columns.AddRange(new ColumnHeader[] { ColumnHeader1, ColumnHeader2 });
-            ListView1.Font = new Font("Segoe UI", 8.25f, FontStyle.Regular, GraphicsUnit.Point, Conversions.ToByte(0));
+            ListView1.Font = new Font("Segoe UI", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             ListView1.FullRowSelect = true;
             ListView1.GridLines = true;
             ListView1.HeaderStyle = ColumnHeaderStyle.Nonclickable;
@@ -206,7 +206,7 @@ namespace EYE_AM
             // Label1
             // 
             Label1.AutoSize = true;
-            Label1.Font = new Font("Candara", 9.75f, FontStyle.Bold, GraphicsUnit.Point, Conversions.ToByte(0));
+            Label1.Font = new Font("Candara", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             Label1.ForeColor = Color.White;
             Label1.Location = new Point(12, 8);
             Label1.Name = "Label1";
@@ -218,7 +218,7 @@ namespace EYE_AM
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
-            BackColor = Color.FromArgb(Conversions.ToInteger(Conversions.ToByte(50)), Conversions.ToInteger(Conversions.ToByte(50)), Conversions.ToInteger(Conversions.ToByte(50)));
+            BackColor = Color.FromArgb(50, 50, 50);
             ClientSize = new Size(589, 311);
             ControlBox = false;
             Controls.Add(Label1);
@@ -228,7 +228,7 @@ namespace EYE_AM
             Controls.Add(Button1);
             Controls.Add(ListBox1);
             Controls.Add(ListView1);
-            Font = new Font("Candara", 8.25f, FontStyle.Regular, GraphicsUnit.Point, Conversions.ToByte(0));
+            Font = new Font("Candara", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             FormBorderStyle = FormBorderStyle.Fixed3D;
             Icon = (Icon)resources.GetObject("$this.Icon");
             MaximizeBox = false;
