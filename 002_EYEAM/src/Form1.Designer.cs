@@ -102,16 +102,16 @@ namespace EYE_AM
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = Button1_Click;
+                EventHandler handler = Button1_Click;
                 if (_Button1 != null)
                 {
-                    _Button1.Click -= obj;
+                    _Button1.Click -= handler;
                 }
 
                 _Button1 = value;
                 if (_Button1 != null)
                 {
-                    _Button1.Click += obj;
+                    _Button1.Click += handler;
                 }
             }
         }
@@ -126,16 +126,16 @@ namespace EYE_AM
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = Button2_Click;
+                EventHandler handler = Button2_Click;
                 if (_Button2 != null)
                 {
-                    _Button2.Click -= obj;
+                    _Button2.Click -= handler;
                 }
 
                 _Button2 = value;
                 if (_Button2 != null)
                 {
-                    _Button2.Click += obj;
+                    _Button2.Click += handler;
                 }
             }
         }

@@ -293,16 +293,16 @@ namespace EYE_AM
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = Button1_Click;
+                EventHandler handler = Button1_Click;
                 if (_Button1 != null)
                 {
-                    _Button1.Click -= obj;
+                    _Button1.Click -= handler;
                 }
 
                 _Button1 = value;
                 if (_Button1 != null)
                 {
-                    _Button1.Click += obj;
+                    _Button1.Click += handler;
                 }
             }
         }
@@ -317,16 +317,16 @@ namespace EYE_AM
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = Timer1_Tick;
+                EventHandler handler = Timer1_Tick;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick -= obj;
+                    _Timer1.Tick -= handler;
                 }
 
                 _Timer1 = value;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick += obj;
+                    _Timer1.Tick += handler;
                 }
             }
         }
@@ -453,16 +453,16 @@ namespace EYE_AM
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = Timer2_Tick;
+                EventHandler handler = Timer2_Tick;
                 if (_Timer2 != null)
                 {
-                    _Timer2.Tick -= obj;
+                    _Timer2.Tick -= handler;
                 }
 
                 _Timer2 = value;
                 if (_Timer2 != null)
                 {
-                    _Timer2.Tick += obj;
+                    _Timer2.Tick += handler;
                 }
             }
         }
