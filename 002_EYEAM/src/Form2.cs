@@ -226,12 +226,6 @@ namespace EYE_AM
             }
         }
 
-        private T InlineAssignHelper<T>(ref T target, T value)
-        {
-            target = value;
-            return value;
-        }
-
         private void Form2_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Mono's Application.Exit raises FormClosing again where .NET's ignores a nested call.
