@@ -1,10 +1,8 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -15,10 +13,6 @@ namespace EYE_AM
     {
         private void Button1_Click(object sender, EventArgs e)
         {
-            int num;
-            Process process;
-            Process[] array;
-            int num2;
             checked
             {
                 if (Operators.CompareString(Button1.Text, "Cancel", TextCompare: false) == 0)
@@ -48,20 +42,17 @@ namespace EYE_AM
                 }
                 if (ListView1.CheckedItems.Count > 0)
                 {
-                    int num3 = ListView1.Items.Count - 1;
-                    for (num = 0; num <= num3; num++)
+                    for (int index = 0; index < ListView1.Items.Count; index++)
                     {
-                        if (ListView1.Items[num].Checked)
+                        if (ListView1.Items[index].Checked)
                         {
                             try
                             {
-                                array = Process.GetProcesses();
-                                for (num2 = 0; num2 < array.Length; num2++)
+                                foreach (Process process in Process.GetProcesses())
                                 {
                                     try
                                     {
-                                        process = array[num2];
-                                        if (Operators.CompareString(process.MainModule.FileName, ListView1.Items[num].Text, TextCompare: false) == 0)
+                                        if (Operators.CompareString(process.MainModule.FileName, ListView1.Items[index].Text, TextCompare: false) == 0)
                                         {
                                             ZwTerminateProcess(process.Handle, 0);
                                         }
@@ -73,7 +64,7 @@ namespace EYE_AM
                                     }
                                     finally
                                     {
-                                        array[num2].Dispose();
+                                        process.Dispose();
                                     }
                                 }
                             }
@@ -85,15 +76,15 @@ namespace EYE_AM
 
                             try
                             {
-                                if (File.Exists(ListView1.Items[num].Text))
+                                if (File.Exists(ListView1.Items[index].Text))
                                 {
-                                    File.Delete(ListView1.Items[num].Text);
+                                    File.Delete(ListView1.Items[index].Text);
                                 }
                             }
-                            catch (Exception ex3)
+                            catch (Exception ex)
                             {
-                                ProjectData.SetProjectError(ex3);
-                                ListViewItem listViewItem = ListView1.Items[num];
+                                ProjectData.SetProjectError(ex);
+                                ListViewItem listViewItem = ListView1.Items[index];
                                 string existingFileName = listViewItem.Text;
                                 string newFileName = null;
                                 MoveFileEx(ref existingFileName, ref newFileName, MOVEFILE_DELAY_UNTIL_REBOOT);
@@ -104,21 +95,9 @@ namespace EYE_AM
                         }
                     }
 
-                    IEnumerator enumerator = ListView1.CheckedItems.GetEnumerator();
-                    try
+                    foreach (ListViewItem listViewItem in ListView1.CheckedItems)
                     {
-                        while (enumerator.MoveNext())
-                        {
-                            var current = RuntimeHelpers.GetObjectValue(enumerator.Current);
-                            ListView1.Items.Remove((ListViewItem)current);
-                        }
-                    }
-                    finally
-                    {
-                        if (enumerator is IDisposable disposable)
-                        {
-                            disposable.Dispose();
-                        }
+                        ListView1.Items.Remove(listViewItem);
                     }
 
                     if (ListView1.Items.Count == 0)
@@ -135,7 +114,7 @@ namespace EYE_AM
 
         private void Timer1_Tick(object sender, EventArgs e)
         {
-            ProgressBar1.Maximum = Conversions.ToInteger(Conversions.ToString(ListBox1.Items.Count));
+            ProgressBar1.Maximum = ListBox1.Items.Count;
             checked
             {
                 if (ProgressBar1.Value != ProgressBar1.Maximum)
@@ -154,41 +133,33 @@ namespace EYE_AM
                     {
                         ProgressBar1.Increment(1);
                         Label3.Text = "Scanned files: " + Conversions.ToString(ProgressBar1.Value);
-                        var sHA256CryptoServiceProvider = new SHA256CryptoServiceProvider();
+                        var sha256 = new SHA256CryptoServiceProvider();
                         using (var fileStream = new FileStream(Conversions.ToString(ListBox1.SelectedItem), FileMode.Open, FileAccess.Read, FileShare.Read, 8192))
                         {
-                            sHA256CryptoServiceProvider.ComputeHash(fileStream);
+                            sha256.ComputeHash(fileStream);
                         }
-                        var hash = sHA256CryptoServiceProvider.Hash;
-                        sHA256CryptoServiceProvider.Dispose();
+                        var hash = sha256.Hash;
+                        sha256.Dispose();
                         var stringBuilder = new StringBuilder();
-                        byte[] array = hash;
-                        for (var i = 0; i < array.Length; i++)
+                        foreach (byte b in hash)
                         {
-                            var b = array[i];
                             stringBuilder.Append(string.Format("{0:X2}", b));
                         }
 
-                        int num2 = EYE_AM.My.MyProject.Forms.Form1.scanbox.Count - 1;
-                        for (int num = 0; num <= num2; num++)
+                        foreach (string signature in My.MyProject.Forms.Form1.scanbox)
                         {
-                            string s = EYE_AM.My.MyProject.Forms.Form1.scanbox[num];
-                            char[] separator = new char[1]
-                            {
-                                ':'
-                            };
-                            string[] array2 = s.Split(separator);
-                            if (array2[0].Contains(stringBuilder.ToString().ToLower()))
+                            string[] fields = signature.Split(':');
+                            if (fields[0].Contains(stringBuilder.ToString().ToLower()))
                             {
                                 detected = Conversions.ToString(Conversions.ToDouble(detected) + 1.0);
                                 Label4.Text = "Detected malware: " + detected;
-                                ListView1.Items.Add(ListBox1.SelectedItem.ToString()).SubItems.Add(array2[1]);
+                                ListView1.Items.Add(ListBox1.SelectedItem.ToString()).SubItems.Add(fields[1]);
                             }
                         }
                     }
-                    catch (Exception ex3)
+                    catch (Exception ex)
                     {
-                        ProjectData.SetProjectError(ex3);
+                        ProjectData.SetProjectError(ex);
                         ProjectData.ClearProjectError();
                     }
                 }
@@ -204,21 +175,9 @@ namespace EYE_AM
                         Button1.Text = "Remove";
                     }
 
-                    IEnumerator enumerator = ListView1.Items.GetEnumerator();
-                    try
+                    foreach (ListViewItem listViewItem in ListView1.Items)
                     {
-                        while (enumerator.MoveNext())
-                        {
-                            var listViewItem = (ListViewItem)enumerator.Current;
-                            listViewItem.Checked = true;
-                        }
-                    }
-                    finally
-                    {
-                        if (enumerator is IDisposable disposable)
-                        {
-                            disposable.Dispose();
-                        }
+                        listViewItem.Checked = true;
                     }
 
                     Interaction.MsgBox("Done!", MsgBoxStyle.Information);
@@ -240,8 +199,7 @@ namespace EYE_AM
 
         private void start()
         {
-            int num;
-            if (Operators.CompareString(EYE_AM.My.MyProject.Forms.Form1.scantype, "quick", TextCompare: false) == 0)
+            if (Operators.CompareString(My.MyProject.Forms.Form1.scantype, "quick", TextCompare: false) == 0)
             {
                 Label3.Text = "Scanned files: 0";
                 Label4.Text = "Detected malware: 0";
@@ -252,17 +210,13 @@ namespace EYE_AM
                 getappdata();
                 try
                 {
-                    Process[] processes = Process.GetProcesses();
-                    for (num = 0; num < processes.Length; num = checked(num + 1))
+                    foreach (Process process in Process.GetProcesses())
                     {
                         try
                         {
-                            var process = processes[num];
                             if (Operators.CompareString(process.MainModule.FileName, null, TextCompare: false) != 0)
                             {
-                                var fileInfo = new FileInfo(process.MainModule.FileName);
-                                string text = fileInfo.Length.ToString();
-                                if (Conversions.ToDouble(text) < 2.62144E+07)
+                                if (new FileInfo(process.MainModule.FileName).Length < 26214400)
                                 {
                                     ListBox1.Items.Add(process.MainModule.FileName);
                                 }
@@ -275,7 +229,7 @@ namespace EYE_AM
                         }
                         finally
                         {
-                            processes[num].Dispose();
+                            process.Dispose();
                         }
                     }
                 }
@@ -289,7 +243,7 @@ namespace EYE_AM
             }
             else
             {
-                if (Operators.CompareString(EYE_AM.My.MyProject.Forms.Form1.scantype, "custom", TextCompare: false) != 0 || FolderBrowserDialog1.ShowDialog() != DialogResult.OK)
+                if (Operators.CompareString(My.MyProject.Forms.Form1.scantype, "custom", TextCompare: false) != 0 || FolderBrowserDialog1.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -315,59 +269,52 @@ namespace EYE_AM
         {
             try
             {
-                string[] files = Directory.GetFiles(folder);
-                foreach (var text2 in files)
+                foreach (var file in Directory.GetFiles(folder))
                 {
                     try
                     {
-                        var fileInfo2 = new FileInfo(text2);
-                        string text3 = fileInfo2.Length.ToString();
-                        if (Conversions.ToDouble(text3) < 2.62144E+07)
+                        if (new FileInfo(file).Length < 26214400)
                         {
-                            ListBox1.Items.Add(text2);
+                            ListBox1.Items.Add(file);
                         }
                     }
-                    catch (Exception ex1)
+                    catch (Exception ex)
                     {
-                        ProjectData.SetProjectError(ex1);
+                        ProjectData.SetProjectError(ex);
                         ProjectData.ClearProjectError();
                     }
                 }
 
-                string[] directories = Directory.GetDirectories(folder);
-                foreach (var text4 in directories)
+                foreach (var subfolder in Directory.GetDirectories(folder))
                 {
                     try
                     {
-                        string[] subFiles = Directory.GetFiles(text4);
-                        foreach (var text5 in subFiles)
+                        foreach (var file in Directory.GetFiles(subfolder))
                         {
                             try
                             {
-                                var fileInfo3 = new FileInfo(text5);
-                                string text6 = fileInfo3.Length.ToString();
-                                if (Conversions.ToDouble(text6) < 2.62144E+07)
+                                if (new FileInfo(file).Length < 26214400)
                                 {
-                                    ListBox1.Items.Add(text5);
+                                    ListBox1.Items.Add(file);
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex)
                             {
-                                ProjectData.SetProjectError(ex2);
+                                ProjectData.SetProjectError(ex);
                                 ProjectData.ClearProjectError();
                             }
                         }
                     }
-                    catch (Exception ex4)
+                    catch (Exception ex)
                     {
-                        ProjectData.SetProjectError(ex4);
+                        ProjectData.SetProjectError(ex);
                         ProjectData.ClearProjectError();
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex3);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
         }
