@@ -257,13 +257,12 @@ namespace BrataNor
 			if (ProgressBar1.Value == 100) {
 				Timer1.Stop();
 				if (ProgressBar1.Value == 100) {
-					string s;
-					string Str1;
+					string latestVersion;
 					HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create("http://updates.example/apps/update/version.txt");
 					try {
 						HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
 						StreamReader sr = new StreamReader(resp.GetResponseStream());
-						Str1 = sr.ReadToEnd();
+						latestVersion = sr.ReadToEnd();
 						resp.Close();
 					}
 					catch (Exception ex) {
@@ -273,8 +272,7 @@ namespace BrataNor
 						ProjectData.ClearProjectError();
 						return;
 					}
-					s = Application.ProductVersion;
-					if (Str1.Contains(s)) {
+					if (latestVersion.Contains(Application.ProductVersion)) {
 						Button2.Text = "No updates found!";
 						Label2.Text = "You may now close this window";
 					}
@@ -290,13 +288,12 @@ namespace BrataNor
 		public void CheckForUpdates()
 		{
 			if (ProgressBar1.Value == 100) {
-				string s;
-				string Str1;
+				string latestVersion;
 				HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create("http://updates.example/apps/update/version.txt");
 				try {
 					HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
 					StreamReader sr = new StreamReader(resp.GetResponseStream());
-					Str1 = sr.ReadToEnd();
+					latestVersion = sr.ReadToEnd();
 					resp.Close();
 				}
 				catch (Exception ex) {
@@ -306,8 +303,7 @@ namespace BrataNor
 					ProjectData.ClearProjectError();
 					return;
 				}
-				s = Application.ProductVersion;
-				if (Str1.Contains(s)) {
+				if (latestVersion.Contains(Application.ProductVersion)) {
 					Button2.Text = "No updates found!";
 					Label2.Text = "You may now close this window";
 				}
